@@ -112,7 +112,11 @@ public class TitleManager : LayoutController {
 	}
 
 	public void OpenPopupReview(){
-		
+		if (UserData.IsGetNoReviewPopup ()) {
+			return;
+		}
+		GameObject popup_Review = Instantiate (Resources.Load ("Prefabs/Popup/Popup_Review")) as GameObject;
+		popup_Review.transform.SetParent (popup.transform, false);
 	}
 
 }
