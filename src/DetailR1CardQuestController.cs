@@ -68,7 +68,7 @@ public class DetailR1CardQuestController : LayoutController
     private void UseItemCard()
     {
         if (UserData.selectedItem != 2) return;
-        gameManager.UseItem();
+        gameManager.UseItem(true);
         UserData.SetFlag("UseItemCard", true);
         Sound.PlaySE("mono_in");
 

@@ -57,7 +57,7 @@ public class DetailR1FloorController : LayoutController
             gameManager.ShowTapText("UseItemHandleBefore");
             return;
         }
-        gameManager.UseItem();
+        gameManager.UseItem(true);
         UserData.SetFlag("UseItemHandle", true);
         Sound.PlaySE("mono_in");
 

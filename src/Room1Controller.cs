@@ -97,7 +97,7 @@ public class Room1Controller : LayoutController
             gameManager.ShowTapText("UseItemKeyBefore");
             return;
         }
-        gameManager.UseItem();
+        gameManager.UseItem(true);
         UserData.SetFlag("UseItemKey", true);
         // The door sprite is not swapped here; it changes on the next tap, when OnClickDoor
         // refreshes the images.
