@@ -54,7 +54,7 @@ public class DetailLeftR2Controller : LayoutController
     private void UseItemMatch()
     {
         if (UserData.selectedItem != 5) return;
-        gameManager.UseItem();
+        gameManager.UseItem(true);
         UserData.SetFlag("UseItemMatch", true);
 
         GetItemFire();
@@ -77,7 +77,7 @@ public class DetailLeftR2Controller : LayoutController
     private void UseItemPaint()
     {
         if (UserData.selectedItem != 8) return;
-        gameManager.UseItem();
+        gameManager.UseItem(true);
         UserData.SetFlag("UseItemPaint", true);
         Sound.PlaySE("splash");
 

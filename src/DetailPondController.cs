@@ -56,7 +56,7 @@ public class DetailPondController : LayoutController
     private void UseItemJug()
     {
         if (UserData.selectedItem != 13) return;
-        gameManager.UseItem();
+        gameManager.UseItem(true);
         UserData.SetFlag("UseItemJug", true);
 
         GetItemJugInWater();

@@ -232,16 +232,23 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
+    // The animator controller asset: each trigger's animation events from the layout. Copies of
+    // an animator share it, as Unity's copies share the asset.
+    public class RuntimeAnimatorController : Object
+    {
+        internal readonly Dictionary<string, List<(string method, float time)>> clips = new Dictionary<string, List<(string, float)>>();
+    }
+
     // SetTrigger(TRIGGER) sends each of the trigger's animation events from the layout to the
     // animator's object at its time, as the clip would.
     public class Animator : Behaviour
     {
         [SerializeField]
-        internal Dictionary<string, List<(string method, float time)>> clips = new Dictionary<string, List<(string, float)>>();
+        internal RuntimeAnimatorController controller = new RuntimeAnimatorController();
 
         public void SetTrigger(string name)
         {
-            foreach ((string method, float time) in clips[name])
+            foreach ((string method, float time) in controller.clips[name])
             {
                 Engine.ScheduleAnimationEvent(this, method, time);
             }
