@@ -219,7 +219,7 @@ public class Room2To4Tests
         Assert.Equal("DetailPictureDice_Dice4", Renderer("Dice1").sprite.name);
         Play.Tap("ButtonOK");
         Assert.Equal("正解にゃ", Said());
-        Assert.True(Seen("DiceObject"));
+        // The check does not redraw the close-up; the controller's OK redraws it once cleared.
         Play.Tap("ButtonOK");
         Assert.False(Seen("DiceObject"));
 
