@@ -3,29 +3,6 @@ using Xunit;
 
 public class GameTests
 {
-    // A saved game, past the tutorial, opened from the title's Continue.
-    private static GameManager EnterGame(string lang = "ja_JP.UTF-8", params string[] flags)
-    {
-        Play.Boot(lang);
-        UserData.SetFlag("GameStart");
-        UserData.SetFlag("TutorialFinish");
-        foreach (string flag in flags)
-        {
-            UserData.SetFlag(flag);
-        }
-        Play.Tap("ButtonContinue");
-        return GameObject.Find("GameManager").GetComponent<GameManager>();
-    }
-
-    private static void PutInBag(params int[] items)
-    {
-        for (int i = 0; i < items.Length; i++)
-        {
-            UserData.SetItemNumber(i + 1, items[i]);
-        }
-        UserData.SetInt("ItemCount", items.Length);
-    }
-
     [Fact]
     public void LastPageOfTheOpeningOpensRoomOneWithTheTutorialOnlyTheFirstTime()
     {
@@ -50,14 +27,14 @@ public class GameTests
     [Fact]
     public void PickedUpItemFillsTheFirstEmptySlotAndShowsItsPopupInTheGamesLanguage()
     {
-        EnterGame();
+        Play.Continue();
         UserData.SetItemNumber(2, 5);
         Play.Tap("DoorClose1");
         Assert.Equal(1, UserData.GetItemNumber(1));
         Assert.Equal("ドアの取手", Play.Text("ItemName"));
         Assert.Equal("ItemGet_1", GameObject.Find("Item").GetComponent<UnityEngine.UI.Image>().sprite.name);
 
-        EnterGame("zh_CN.UTF-8");
+        Play.Continue(lang: "zh_CN.UTF-8");
         Play.Tap("DoorClose1");
         Assert.Equal("门的把手", Play.Text("ItemName"));
     }
@@ -65,8 +42,7 @@ public class GameTests
     [Fact]
     public void TapSelectsAnItemASecondTapShowsItAndAnEmptySlotClearsTheSelection()
     {
-        EnterGame();
-        PutInBag(3);
+        Play.Continue(items: new[] { 3 });
         Play.Tap("ItemButton_1");
         Assert.Equal(3, UserData.selectedItem);
         Assert.True(Play.Shown("ItemSelect_1"));
@@ -82,8 +58,7 @@ public class GameTests
     [Fact]
     public void SixItemsOpenTheItemMaxPopupInsteadOfPickingUpAndUsingOneClearsIt()
     {
-        GameManager game = EnterGame();
-        PutInBag(2, 3, 4, 5, 6);
+        GameManager game = Play.Continue(items: new[] { 2, 3, 4, 5, 6 });
         Play.Tap("DoorClose1");
         Assert.True(UserData.GetFlag("ItemMax"));
         Play.Tap("TextArea");
@@ -103,7 +78,7 @@ public class GameTests
     [Fact]
     public void TapTextShowsItsSpeakerAndSoundAndTheChainHandsOutTheKey()
     {
-        EnterGame("ja_JP.UTF-8", "R1CardQuestClear");
+        Play.Continue(flags: new[] { "R1CardQuestClear" });
         Play.Tap("DoorClose1");
         Assert.True(Play.Shown("NormalText"));
         Assert.False(Play.Shown("IconText"));
@@ -129,7 +104,7 @@ public class GameTests
     [Fact]
     public void RoomOnePlayedThroughOpensTheDoor()
     {
-        EnterGame();
+        Play.Continue();
         Play.Tap("DoorClose1");
         Play.Tap("TextArea");
         Play.Tap("FloorObject");
@@ -173,7 +148,7 @@ public class GameTests
     [Fact]
     public void CardPuzzleInTheWrongOrderSaysSoAndStartsOver()
     {
-        EnterGame("ja_JP.UTF-8", "UseItemCard");
+        Play.Continue(flags: new[] { "UseItemCard" });
         Play.Tap("Table");
         foreach (int panel in new[] { 1, 2, 3, 4 })
         {
@@ -193,8 +168,7 @@ public class GameTests
     [Fact]
     public void UseItemKeepsOrConsumesTheSelectedItemAndLostItemTakesTheFirstOfItsKind()
     {
-        GameManager game = EnterGame();
-        PutInBag(4, 5, 5);
+        GameManager game = Play.Continue(items: new[] { 4, 5, 5 });
         UserData.selectedItem = 4;
         game.UseItem();
         Assert.Equal(4, UserData.GetItemNumber(1));
@@ -216,7 +190,7 @@ public class GameTests
     [Fact]
     public void ArrowCodesShowTheirArrowsAndACloseUpShowsOnlyDown()
     {
-        GameManager game = EnterGame();
+        GameManager game = Play.Continue();
         string[] codes = { "L", "R", "LR", "BL", "BR", "A", "B", "N" };
         string[] shown = { "100", "010", "110", "101", "011", "111", "001", "000" };
         for (int i = 0; i < codes.Length; i++)
@@ -236,16 +210,18 @@ public class GameTests
     }
 
     [Fact]
-    public void ReturningFromTheHintScreenKeepsTheRoomOnce()
+    public void ContinueOpensTheStagesFirstRoomAndTheHintScreensReturnKeepsTheRoomOnce()
     {
-        Play.Boot();
-        UserData.SetFlag("GameStart");
-        UserData.SetFlag("TutorialFinish");
-        UserData.SetInt("nowStageNumber", 2);
+        Play.Continue(flags: new[] { "GetItemHandle", "UseItemKey" });
+        Play.Tap("DoorOpen");
+        Play.Boot(wipeSave: false);
+        Play.Tap("ButtonContinue");
+        Assert.True(Play.Shown("Room2(Clone)"));
+
+        Play.Boot(wipeSave: false);
         UserData.SetFlag("IsHint");
         UserData.nowRoomNumber = 1;
         Play.Tap("ButtonContinue");
-
         Assert.True(Play.Shown("Room1(Clone)"));
         Assert.False(UserData.GetFlag("IsHint"));
     }

@@ -7,15 +7,6 @@ public class HintTests
     private const string FullScreenAd = "[ad] i-mobile full screen shown IMOBILE_FULLSCREEN_SPOT_ID";
     private const string Video = "[ad] rewarded video shown ADMOB_REWARDED_AD_UNIT_ID";
 
-    // The game screen in room 1 of stage 1, as Continue opens it with a save.
-    private static void Game(string lang = "ja_JP.UTF-8")
-    {
-        Play.Boot(lang);
-        UserData.SetFlag("GameStart");
-        UserData.SetFlag("TutorialFinish");
-        Play.Tap("ButtonContinue");
-    }
-
     private static Transform Row(int hint)
     {
         return GameObject.Find("Hint_" + hint).transform;
@@ -46,7 +37,7 @@ public class HintTests
     [Fact]
     public void HintButtonOpensTwoPagesOfSevenAndBackKeepsTheRoom()
     {
-        Game();
+        Play.Continue();
         // Stage 2 begins in room 2, yet the player has walked back to room 1.
         UserData.SetInt("nowStageNumber", 2);
         Play.Tap("HintButton");
@@ -67,7 +58,7 @@ public class HintTests
         Assert.True(Play.Shown("GameManager"));
         Assert.True(Play.Shown("Room1(Clone)"));
 
-        Game("zh_CN.UTF-8");
+        Play.Continue(lang: "zh_CN.UTF-8");
         Play.Tap("HintButton");
         Assert.Equal("提示一览", Play.Text("PageName"));
         Assert.Equal("1. 开始要做的事情", RowText(1));
@@ -76,7 +67,7 @@ public class HintTests
     [Fact]
     public void EachPartOfAHintTakesOneVideoAndOpenedRowsGoStraightToPartOne()
     {
-        Game();
+        Play.Continue();
         Play.Tap("HintButton");
         Play.Tap("Hint_3/ListName");
         Assert.Equal("動画を視聴して\nヒントを見ますか？", Play.Text("Text"));
@@ -114,7 +105,7 @@ public class HintTests
     [Fact]
     public void GameScreenShowsTheFullScreenAdAfterThreeHintVisitsAndAfterThreePauses()
     {
-        Game();
+        Play.Continue();
         for (int visit = 1; visit <= GameAdManager.InstCounter; visit++)
         {
             Assert.Equal(0, Ads());
@@ -136,7 +127,7 @@ public class HintTests
     [Fact]
     public void ArrowsNeverLeaveTheTwoPagesAndTheListKeepsItsPage()
     {
-        Game();
+        Play.Continue();
         Play.Tap("HintButton");
         Assert.False(Engine.Tap("ButtonLeft"));
         Assert.True(Play.Shown("Hint_1"));
@@ -162,7 +153,7 @@ public class HintTests
     [Fact]
     public void PartTwoIsReachedOnlyThroughPartOne()
     {
-        Game();
+        Play.Continue();
         // A part 2 flag alone does not open the row: its video still opens part 1.
         UserData.SetFlag("LastHintOpen_5");
         Play.Tap("HintButton");
@@ -186,7 +177,7 @@ public class HintTests
     [Fact]
     public void EachCounterStartsAgainAfterItsInterstitial()
     {
-        Game();
+        Play.Continue();
         UserData.SetInt("showHintCount", GameAdManager.InstCounter - 1);
         UserData.SetInt("PausedCount", GameAdManager.InstCounter - 1);
         Play.Tap("HintButton");

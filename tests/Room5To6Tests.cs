@@ -3,40 +3,12 @@ using Xunit;
 
 public class Room5To6Tests
 {
-    // Enters GameScene in the given room with the items in bag slots 1, 2, … and the flags set,
-    // as the hint screen's Back does.
-    private static void Enter(int room, int[] items, params string[] flags)
-    {
-        Play.Boot();
-        UserData.SetFlag("GameStart");
-        UserData.SetFlag("TutorialFinish");
-        UserData.SetInt("nowStageNumber", 2);
-        UserData.SetFlag("IsHint");
-        for (int i = 0; i < items.Length; i++)
-        {
-            UserData.SetItemNumber(i + 1, items[i]);
-        }
-        UserData.SetInt("ItemCount", items.Length);
-        foreach (string flag in flags)
-        {
-            UserData.SetFlag(flag);
-        }
-        UserData.nowRoomNumber = room;
-        Play.Tap("ButtonContinue");
-    }
-
     private static void Taps(string name, int times)
     {
         for (int i = 0; i < times; i++)
         {
             Play.Tap(name);
         }
-    }
-
-    // The tap text on show, with or without its speaker icon.
-    private static string Line()
-    {
-        return !Play.Shown("TextArea") ? null : Play.Shown("IconText") ? Play.Text("IText") : Play.Text("NText");
     }
 
     private static string Sprite(string name)
@@ -55,18 +27,18 @@ public class Room5To6Tests
     [Fact]
     public void RedWaterOpensTheRoseDoorWhoseSpadeGetsTheNeedleFromTheSoldier()
     {
-        Enter(5, new[] { 15 });
+        Play.Continue(5, items: new[] { 15 });
         Assert.False(Play.Shown("DoorObject"));
 
         Play.Tap("ItemButton_1");
         Play.Tap("Rose3");
-        Assert.Equal("バラが赤くなった", Line());
+        Assert.Equal("バラが赤くなった", Play.Said());
         Assert.Equal("Room5_Rose2", Sprite("Rose9"));
         Assert.Equal(0, UserData.GetItemNumber(1));
         Play.Tap("TextArea");
 
         Dials(3, 2, 3, 3, 0, 2);
-        Assert.Equal("正解にゃ", Line());
+        Assert.Equal("正解にゃ", Play.Said());
         Assert.False(Play.Shown("DoorSpade"));
         Play.Tap("TextArea");
         Play.Tap("Close");
@@ -83,7 +55,7 @@ public class Room5To6Tests
         Play.Tap("Body");
         Play.Tap("TextArea");
         Play.Tap("TextArea");
-        Assert.Equal("時計の長針を手に入れた", Line());
+        Assert.Equal("時計の長針を手に入れた", Play.Said());
         Assert.Equal(17, UserData.GetItemNumber(1));
         Assert.True(Play.Shown("SoldierSpade"));
         Assert.True(Play.Shown("Face1"));
@@ -103,7 +75,7 @@ public class Room5To6Tests
     [Fact]
     public void Room6LeadsFromDriverAndVaseThroughNeedleKnifeAndTartToTheTurnedScrew()
     {
-        Enter(6, new[] { 14, 17, 20 });
+        Play.Continue(6, items: new[] { 14, 17, 20 });
         Assert.False(Play.Shown("Knife"));
         Play.Tap("LeftCollider");
         Play.Tap("Driver1");
@@ -135,7 +107,7 @@ public class Room5To6Tests
         Assert.True(Play.Shown("Detail_Tart(Clone)"));
         Play.Tap("ItemButton_2");
         Play.Tap("Detail_Tart(Clone)/Tart1");
-        Assert.Equal("ネコにもマナーってものがあるにゃ", Line());
+        Assert.Equal("ネコにもマナーってものがあるにゃ", Play.Said());
         Play.Tap("Clock");
         Taps("TextArea", 3);
         Assert.Equal(19, UserData.GetItemNumber(2));
@@ -160,18 +132,18 @@ public class Room5To6Tests
     [Fact]
     public void BigClockWrapsItsDialsRefusesAWrongTimeAndClearedShowsTheEscapeHole()
     {
-        Enter(6, new int[0], "UseItemNeedle", "UseItemScrew", "OnClickScrew");
+        Play.Continue(6, new[] { "UseItemNeedle", "UseItemScrew", "OnClickScrew" });
         Assert.False(Play.Shown("ClockEscapeHole"));
         Play.Tap("ClockCollider");
         Dials(11);
         Assert.Equal("DetailBigClock_Number1", Sprite("Panel_1"));
         Play.Tap("ButtonOK");
-        Assert.Equal("ハズレにゃ", Line());
+        Assert.Equal("ハズレにゃ", Play.Said());
         Assert.Equal("DetailBigClock_Number0", Sprite("Panel_1"));
 
         Dials(1, 1, 4, 5);
         Play.Tap("ButtonOK");
-        Assert.Equal("正解にゃ", Line());
+        Assert.Equal("正解にゃ", Play.Said());
         Play.Tap("ButtonOK");
         Assert.True(Play.Shown("ClockEscapeHole"));
         Assert.False(Play.Shown("ClockCollider"));
@@ -181,7 +153,7 @@ public class Room5To6Tests
     [Fact]
     public void EscapeHoleEndsTheStoryAndTheClearScreenOpensItsPages()
     {
-        Enter(6, new int[0], "UseItemNeedle", "R10BigClockQuestClear");
+        Play.Continue(6, new[] { "UseItemNeedle", "R10BigClockQuestClear" });
         Play.Tap("ClockEscapeHole");
         Assert.True(UserData.GetFlag("GameClear"));
         Assert.True(Play.Shown("Ending"));
@@ -209,11 +181,11 @@ public class Room5To6Tests
     [Fact]
     public void BigClockTakesEitherTimeButNotAMixOfThem()
     {
-        Enter(6, new int[0], "OnClickScrew");
+        Play.Continue(6, new[] { "OnClickScrew" });
         Play.Tap("ClockCollider");
         Dials(2, 1, 4, 5);
         Play.Tap("ButtonOK");
-        Assert.Equal("ハズレにゃ", Line());
+        Assert.Equal("ハズレにゃ", Play.Said());
         Assert.Equal("DetailBigClock_Number0", Sprite("Panel_4"));
 
         Dials(2, 3, 4, 5);
@@ -226,15 +198,15 @@ public class Room5To6Tests
     [Fact]
     public void DoorRosesCycleOneToFourAndOpenAtTheTapThatMatches()
     {
-        Enter(5, new int[0], "UseItemJugInRedWater");
+        Play.Continue(5, new[] { "UseItemJugInRedWater" });
         Dials(3, 2, 3, 3, 3, 2);
         Assert.Equal("Room5_DoorRose4", Sprite("Panel_5"));
         Assert.False(UserData.GetFlag("R5RoseQuestClear"));
-        Assert.Null(Line());
+        Assert.Null(Play.Said());
 
         Play.Tap("Panel_5");
         Assert.Equal("Room5_DoorRose1", Sprite("Panel_5"));
-        Assert.Equal("正解にゃ", Line());
+        Assert.Equal("正解にゃ", Play.Said());
         Play.Tap("Panel_5");
         Assert.True(Play.Shown("DoorSpade"));
         Assert.False(Play.Shown("Close"));
@@ -243,26 +215,26 @@ public class Room5To6Tests
     [Fact]
     public void VaseTakesTheWaterJugFirstAndThenOnlyTheEmptyJug()
     {
-        Enter(6, new[] { 11, 14 });
+        Play.Continue(6, items: new[] { 11, 14 });
         Play.Tap("LeftCollider");
         Play.Tap("ItemButton_1");
         Play.Tap("Vase");
-        Assert.Null(Line());
+        Assert.Null(Play.Said());
         Assert.False(Play.Shown("VaseWater"));
 
         Play.Tap("ItemButton_2");
         Play.Tap("Vase");
-        Assert.Equal("水が無くなった", Line());
+        Assert.Equal("水が無くなった", Play.Said());
         Assert.False(Play.Shown("Popup_GetItem(Clone)"));
         Assert.Equal(13, UserData.GetItemNumber(2));
         Assert.True(Play.Shown("VaseWater"));
         Play.Tap("TextArea");
 
         Play.Tap("Vase");
-        Assert.Null(Line());
+        Assert.Null(Play.Said());
         Play.Tap("ItemButton_2");
         Play.Tap("Vase");
-        Assert.Equal("赤い液体をくんだ", Line());
+        Assert.Equal("赤い液体をくんだ", Play.Said());
         Assert.True(Play.Shown("Popup_GetItem(Clone)"));
         Assert.Equal(15, UserData.GetItemNumber(2));
         Play.Tap("ButtonClose");
@@ -275,16 +247,16 @@ public class Room5To6Tests
     [Fact]
     public void SoldierAsksForRedRosesThenHisSpadeThenSendsYouOn()
     {
-        Enter(5, new[] { 16, 11 });
+        Play.Continue(5, items: new[] { 16, 11 });
         Play.Tap("ItemButton_2");
         Play.Tap("Body");
-        Assert.Equal("白いバラを赤いバラにしてほしいぞ", Line());
+        Assert.Equal("白いバラを赤いバラにしてほしいぞ", Play.Said());
         UserData.SetFlag("UseItemJugInRedWater");
         Play.Tap("Body");
-        Assert.Equal("私の槍はどこにいったのだろうか？", Line());
+        Assert.Equal("私の槍はどこにいったのだろうか？", Play.Said());
         UserData.SetFlag("GetItemNeedle");
         Play.Tap("Body");
-        Assert.Equal("早く行きなさい", Line());
+        Assert.Equal("早く行きなさい", Play.Said());
         Assert.Equal(16, UserData.GetItemNumber(1));
         Assert.True(Play.Shown("Needle"));
     }
