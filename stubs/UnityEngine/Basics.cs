@@ -35,11 +35,6 @@ namespace UnityEngine
         {
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
     }
 
     public struct Color
@@ -260,12 +255,10 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1f;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = clip != null;
-            if (isPlaying)
+            if (clip != null)
             {
                 Engine.Print("[bgm] " + clip.name);
             }
@@ -281,7 +274,6 @@ namespace UnityEngine
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 }

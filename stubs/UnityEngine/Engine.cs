@@ -86,7 +86,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Frame()
+        private static void Frame()
         {
             frame++;
             time += Time.deltaTime;
@@ -306,12 +306,6 @@ namespace UnityEngine
 
         private static void DestroyNow(Object obj)
         {
-            if (obj is Component component && !(obj is Transform))
-            {
-                component.destroyed = true;
-                component.gameObject.components.Remove(component);
-                return;
-            }
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go is null || go.destroyed)
             {
@@ -458,7 +452,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsNotSerialized;
+                    bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsDefined(typeof(NonSerializedAttribute));
                     if (!serialized || field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(Dictionary<,>))
                     {
                         continue;

@@ -64,13 +64,7 @@ namespace UnityEngine
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            GameObject copy = Engine.Clone(source);
-            if (original is Component)
-            {
-                return copy.GetComponent(original.GetType()) as T;
-            }
-            return copy as T;
+            return Engine.Clone(original as GameObject) as T;
         }
     }
 
@@ -192,7 +186,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
