@@ -306,7 +306,7 @@ namespace UnityEngine
 
         private static void DestroyNow(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            GameObject go = obj as GameObject;
             if (go is null || go.destroyed)
             {
                 return;
@@ -382,11 +382,7 @@ namespace UnityEngine
                     .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Length);
                 if (info != null)
                 {
-                    object result = info.Invoke(target, args);
-                    if (result is IEnumerator routine && target is MonoBehaviour behaviour)
-                    {
-                        StartCoroutine(behaviour, routine);
-                    }
+                    info.Invoke(target, args);
                     return;
                 }
             }
