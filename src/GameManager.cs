@@ -552,6 +552,7 @@ public class GameManager : LayoutController
     {
         tapTextData = tapTextSetting.GetTapTextData(_textId);
         baseId = _textId;
+        tapTextCount = 0;
 
         if (tapTextData.iconImage == String.Empty)
         {
@@ -578,8 +579,8 @@ public class GameManager : LayoutController
 
     /// <summary>
     /// Does nothing when no message is showing. With continuation set, a tap moves to the next id
-    /// in the chain (baseId + "Continuation" + n) instead of closing; the count is reset only when
-    /// the chain ends.
+    /// in the chain (baseId + "Continuation" + n) instead of closing; the count is reset when
+    /// the chain ends and when a new message starts.
     /// </summary>
     public void HideTapText()
     {

@@ -243,6 +243,18 @@ public class Room2To4Tests
     }
 
     [Fact]
+    public void ItemPopupClosedByItsButtonLetsTheNextChainRunThrough()
+    {
+        Play.Continue(4, new[] { "UseItemFire" }, new[] { 12 });
+        Play.Taps("HatBoy", "TextArea", "ButtonClose", "ItemButton_1", "Rabbit");
+        Assert.Equal("まっ、これでも飲むにゃ", Play.Said());
+        Play.Tap("TextArea");
+        Assert.Equal("ありがとうニャリス", Play.Said());
+        Play.Taps("TextArea", "TextArea");
+        Assert.Null(Play.Said());
+    }
+
+    [Fact]
     public void TableWithTheSpoonPlaysTheMouseWhoseChainHandsOverTheMatch()
     {
         Play.Continue(4, items: new[] { 4 });
