@@ -1,6 +1,6 @@
 // Plain stand-ins for the ad SDKs (AdMob's GoogleMobileAds.Api and i-mobile's Unity plugin): they
-// print what they are asked to do and serve no ads. The rewarded video always loads, and showing
-// it grants the reward.
+// print what they are asked to do and serve no ads. The rewarded video loads unless the environment
+// variable ADMOB_NO_FILL is set, and showing it grants the reward.
 using System;
 using UnityEngine;
 
@@ -8,7 +8,6 @@ namespace GoogleMobileAds.Api
 {
     public enum AdPosition
     {
-        Top,
         Bottom,
     }
 
@@ -55,8 +54,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward
     {
-        public string Type = "reward";
-        public double Amount = 1;
     }
 
     public class LoadAdError
@@ -75,6 +72,12 @@ namespace GoogleMobileAds.Api
 
         public static void Load(string adUnitId, AdRequest request, Action<RewardedAd, LoadAdError> adLoadCallback)
         {
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ADMOB_NO_FILL")))
+            {
+                Engine.Print("[ad] no rewarded video to load " + adUnitId);
+                adLoadCallback(null, new LoadAdError());
+                return;
+            }
             Engine.Print("[ad] rewarded video loaded " + adUnitId);
             adLoadCallback(new RewardedAd(adUnitId), null);
         }
@@ -102,16 +105,12 @@ public static class IMobileSdkAdsUnityPlugin
 
     public enum AdAlignPosition
     {
-        LEFT,
         CENTER,
-        RIGHT,
     }
 
     public enum AdValignPosition
     {
         TOP,
-        MIDDLE,
-        BOTTOM,
     }
 
     private static int views;

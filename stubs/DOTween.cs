@@ -13,9 +13,6 @@ namespace DG.Tweening
     public enum RotateMode
     {
         Fast,
-        FastBeyond360,
-        WorldAxisAdd,
-        LocalAxisAdd,
     }
 
     public class Tween
@@ -85,13 +82,13 @@ namespace DG.Tweening
             return new Tweener(target, duration, t => target.localScale = Vector3.Lerp(start, endValue, t));
         }
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
             Vector3 start = target.localPosition;
             return new Tweener(target, duration, t => target.localPosition = Vector3.Lerp(start, endValue, t));
         }
 
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
             Vector3 start = target.eulerAngles;
             return new Tweener(target, duration, t => target.eulerAngles = Vector3.Lerp(start, endValue, t));

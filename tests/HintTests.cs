@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -62,6 +63,31 @@ public class HintTests
         Play.Tap("HintButton");
         Assert.Equal("提示一览", Play.Text("PageName"));
         Assert.Equal("1. 开始要做的事情", RowText(1));
+    }
+
+    [Fact]
+    public void WithNoVideoToBeHadShowStopsTheMusicAndTheNoAdPanelClosesWithTheRowShut()
+    {
+        Environment.SetEnvironmentVariable("ADMOB_NO_FILL", "1");
+        try
+        {
+            Play.Continue();
+            Play.Tap("HintButton");
+            Play.Taps("Hint_3/ListName", "ButtonShow");
+            Assert.True(Play.Printed("[bgm] game stopped"));
+            Assert.False(Play.Printed(Video));
+            Assert.True(Play.Shown("NoAd"));
+
+            Play.Tap("ButtonNoAdClose");
+            Assert.False(Play.Shown("Popup_ShowMovie(Clone)"));
+            Assert.False(Play.Shown("HintFirst"));
+            Assert.False(UserData.GetFlag("HintOpen_3"));
+            Assert.Null(Row(3).Find("BaseImage").GetComponent<Image>().sprite);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ADMOB_NO_FILL", null);
+        }
     }
 
     [Fact]

@@ -46,7 +46,7 @@ public class Room2To4Tests
     }
 
     [Fact]
-    public void OpenDoorOfRoom1LeadsToRoom2WhoseArrowLeadsToRoom3()
+    public void OpenDoorOfRoom1LeadsToRoom2WhoseArrowsLeadToRooms3And4()
     {
         Play.Continue(1, new[] { "GetItemHandle", "UseItemKey" });
         Play.Tap("DoorOpen");
@@ -56,7 +56,9 @@ public class Room2To4Tests
 
         Play.Tap("RightButton");
         Assert.True(Play.Shown("Room3(Clone)"));
-        Play.Tap("LeftButton");
+        Play.Tap("RightButton");
+        Assert.True(Play.Shown("Room4(Clone)"));
+        Play.Taps("LeftButton", "LeftButton");
         Assert.True(Play.Shown("Room2(Clone)"));
     }
 
@@ -98,7 +100,7 @@ public class Room2To4Tests
     }
 
     [Fact]
-    public void RightBookDropsTheEggThenGivesTheSpoonAndTheShelfBookMakesTheDoor()
+    public void RightBookDropsTheEggThenGivesTheSpoonAndTheShelfBookMakesTheDoorToRoom5()
     {
         Play.Continue(2, items: new[] { 10 });
         Play.Tap("RightCollider");
@@ -125,6 +127,8 @@ public class Room2To4Tests
         Play.Tap("DownButton");
         Assert.True(Seen("RightDoor"));
         Assert.True(Seen("EggDrop"));
+        Play.Taps("RightCollider", "BookRightDoor");
+        Assert.True(Play.Shown("Room5(Clone)"));
     }
 
     [Fact]

@@ -67,9 +67,8 @@ public class Room5To6Tests
         Play.Tap("LeftButton");
         Assert.True(Play.Shown("Room5(Clone)"));
         Assert.True(Play.Shown("Open"));
-        // Room 2 is another issue's layout, so only the way there is checked.
-        Assert.True(Engine.Tap("DownButton"));
-        Assert.Equal(2, UserData.nowRoomNumber);
+        Play.Tap("DownButton");
+        Assert.True(Play.Shown("Room2(Clone)"));
     }
 
     [Fact]

@@ -274,6 +274,10 @@ namespace UnityEngine
 
         public void Stop()
         {
+            if (clip != null)
+            {
+                Engine.Print("[bgm] " + clip.name + " stopped");
+            }
         }
     }
 }

@@ -159,11 +159,6 @@ namespace UnityEngine
             set { gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-        }
-
         internal override bool IsAlive()
         {
             return !destroyed && !(gameObject is null) && !gameObject.destroyed;

@@ -98,8 +98,6 @@ namespace UnityEngine.EventSystems
 {
     public enum EventTriggerType
     {
-        PointerEnter,
-        PointerExit,
         PointerDown,
         PointerUp,
         PointerClick,
