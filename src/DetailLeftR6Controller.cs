@@ -189,9 +189,10 @@ public class DetailLeftR6Controller : LayoutController
             // フラグを立てる
             UserData.SetFlag("GetItemJugInRedWater", true);
 
-            // No image refresh follows here, so VaseWater stays visible until ChangeImagesByFlag
-            // next runs.
             gameManager.ShowTapText("GetItemJugInRedWater");            
+
+            // フラグに合わせて画像を削除する
+            ChangeImagesByFlag();
         }
     }
 }
