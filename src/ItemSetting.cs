@@ -14,10 +14,10 @@ public class ItemSetting : MonoBehaviour
 
 	public ItemSetting()
 	{
-		Dictionary<int, ItemSettingBase> dictionary = new Dictionary<int, ItemSettingBase>();
+		itemSetting_Overseas = new Dictionary<int, ItemSettingBase>();
 		// Every entry repeats its dictionary key in itemNumber; GetItemData copies itemNumber as
 		// stored, so a mismatch would hand back a number different from the requested id.
-		dictionary.Add(1, new ItemSettingBase
+		itemSetting_Overseas.Add(1, new ItemSettingBase
 		{
 			itemNumber = 1,
 			itemName = "门的把手",
@@ -29,7 +29,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(2, new ItemSettingBase
+		itemSetting_Overseas.Add(2, new ItemSettingBase
 		{
 			itemNumber = 2,
 			itemName = "甜甜圈的卡片",
@@ -41,7 +41,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(3, new ItemSettingBase
+		itemSetting_Overseas.Add(3, new ItemSettingBase
 		{
 			itemNumber = 3,
 			itemName = "曲奇钥匙",
@@ -53,7 +53,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(4, new ItemSettingBase
+		itemSetting_Overseas.Add(4, new ItemSettingBase
 		{
 			itemNumber = 4,
 			itemName = "魔法的茶勺",
@@ -65,7 +65,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(5, new ItemSettingBase
+		itemSetting_Overseas.Add(5, new ItemSettingBase
 		{
 			itemNumber = 5,
 			itemName = "火柴棒",
@@ -77,7 +77,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(6, new ItemSettingBase
+		itemSetting_Overseas.Add(6, new ItemSettingBase
 		{
 			itemNumber = 6,
 			itemName = "点燃的火柴",
@@ -89,7 +89,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(7, new ItemSettingBase
+		itemSetting_Overseas.Add(7, new ItemSettingBase
 		{
 			itemNumber = 7,
 			itemName = "破损的扑克牌",
@@ -101,7 +101,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(8, new ItemSettingBase
+		itemSetting_Overseas.Add(8, new ItemSettingBase
 		{
 			itemNumber = 8,
 			itemName = "粉色的油漆",
@@ -113,7 +113,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(9, new ItemSettingBase
+		itemSetting_Overseas.Add(9, new ItemSettingBase
 		{
 			itemNumber = 9,
 			itemName = "色子",
@@ -125,7 +125,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(10, new ItemSettingBase
+		itemSetting_Overseas.Add(10, new ItemSettingBase
 		{
 			itemNumber = 10,
 			itemName = "钥匙的书",
@@ -137,7 +137,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(11, new ItemSettingBase
+		itemSetting_Overseas.Add(11, new ItemSettingBase
 		{
 			itemNumber = 11,
 			itemName = "螺丝刀",
@@ -149,7 +149,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(12, new ItemSettingBase
+		itemSetting_Overseas.Add(12, new ItemSettingBase
 		{
 			itemNumber = 12,
 			itemName = "奶壶",
@@ -161,7 +161,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(13, new ItemSettingBase
+		itemSetting_Overseas.Add(13, new ItemSettingBase
 		{
 			itemNumber = 13,
 			itemName = "不思议的水壶",
@@ -175,7 +175,7 @@ public class ItemSetting : MonoBehaviour
 		});
 		// Items 13, 14 and 15 share one display name and differ only in their number and image
 		// keys, so code that tells them apart must use itemNumber, never itemName.
-		dictionary.Add(14, new ItemSettingBase
+		itemSetting_Overseas.Add(14, new ItemSettingBase
 		{
 			itemNumber = 14,
 			itemName = "不思议的水壶",
@@ -187,7 +187,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(15, new ItemSettingBase
+		itemSetting_Overseas.Add(15, new ItemSettingBase
 		{
 			itemNumber = 15,
 			itemName = "不思议的水壶",
@@ -202,7 +202,7 @@ public class ItemSetting : MonoBehaviour
 		// Item numbers and image suffixes diverge from here on: item 16 uses "Item_17", item 20
 		// uses "Item_21". No entry refers to "Item_16", so a change to this mapping must follow
 		// the asset names, not the item number.
-		dictionary.Add(16, new ItemSettingBase
+		itemSetting_Overseas.Add(16, new ItemSettingBase
 		{
 			itemNumber = 16,
 			itemName = "黑桃的枪",
@@ -214,7 +214,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(17, new ItemSettingBase
+		itemSetting_Overseas.Add(17, new ItemSettingBase
 		{
 			itemNumber = 17,
 			itemName = "巨大钟表的分针",
@@ -226,7 +226,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(18, new ItemSettingBase
+		itemSetting_Overseas.Add(18, new ItemSettingBase
 		{
 			itemNumber = 18,
 			itemName = "刀和叉子",
@@ -238,7 +238,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(19, new ItemSettingBase
+		itemSetting_Overseas.Add(19, new ItemSettingBase
 		{
 			itemNumber = 19,
 			itemName = "悲伤的怀表",
@@ -250,7 +250,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(20, new ItemSettingBase
+		itemSetting_Overseas.Add(20, new ItemSettingBase
 		{
 			itemNumber = 20,
 			itemName = "玻璃发条",
@@ -262,11 +262,8 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		// The first table built is the overseas one; the variable is then reused for the Japanese
-		// table, so this assignment must come before it is replaced.
-		itemSetting_Overseas = dictionary;
-		dictionary = new Dictionary<int, ItemSettingBase>();
-		dictionary.Add(1, new ItemSettingBase
+		itemSetting = new Dictionary<int, ItemSettingBase>();
+		itemSetting.Add(1, new ItemSettingBase
 		{
 			itemNumber = 1,
 			itemName = "ドアの取手",
@@ -278,7 +275,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(2, new ItemSettingBase
+		itemSetting.Add(2, new ItemSettingBase
 		{
 			itemNumber = 2,
 			itemName = "ドーナツのカード",
@@ -290,7 +287,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(3, new ItemSettingBase
+		itemSetting.Add(3, new ItemSettingBase
 		{
 			itemNumber = 3,
 			itemName = "クッキーの鍵",
@@ -302,7 +299,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(4, new ItemSettingBase
+		itemSetting.Add(4, new ItemSettingBase
 		{
 			itemNumber = 4,
 			itemName = "魔法のティースプーン",
@@ -314,7 +311,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(5, new ItemSettingBase
+		itemSetting.Add(5, new ItemSettingBase
 		{
 			itemNumber = 5,
 			itemName = "マッチ棒",
@@ -326,7 +323,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(6, new ItemSettingBase
+		itemSetting.Add(6, new ItemSettingBase
 		{
 			itemNumber = 6,
 			itemName = "火のついたマッチ棒",
@@ -338,7 +335,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(7, new ItemSettingBase
+		itemSetting.Add(7, new ItemSettingBase
 		{
 			itemNumber = 7,
 			itemName = "破れたトランプ",
@@ -350,7 +347,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(8, new ItemSettingBase
+		itemSetting.Add(8, new ItemSettingBase
 		{
 			itemNumber = 8,
 			itemName = "ピンクのペンキ",
@@ -362,7 +359,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(9, new ItemSettingBase
+		itemSetting.Add(9, new ItemSettingBase
 		{
 			itemNumber = 9,
 			itemName = "サイコロ",
@@ -374,7 +371,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(10, new ItemSettingBase
+		itemSetting.Add(10, new ItemSettingBase
 		{
 			itemNumber = 10,
 			itemName = "鍵の本",
@@ -386,7 +383,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(11, new ItemSettingBase
+		itemSetting.Add(11, new ItemSettingBase
 		{
 			itemNumber = 11,
 			itemName = "ドライバー",
@@ -398,7 +395,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(12, new ItemSettingBase
+		itemSetting.Add(12, new ItemSettingBase
 		{
 			itemNumber = 12,
 			itemName = "ミルクピッチャー",
@@ -410,7 +407,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(13, new ItemSettingBase
+		itemSetting.Add(13, new ItemSettingBase
 		{
 			itemNumber = 13,
 			itemName = "不思議な水差し",
@@ -422,7 +419,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(14, new ItemSettingBase
+		itemSetting.Add(14, new ItemSettingBase
 		{
 			itemNumber = 14,
 			itemName = "不思議な水差し",
@@ -434,7 +431,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(15, new ItemSettingBase
+		itemSetting.Add(15, new ItemSettingBase
 		{
 			itemNumber = 15,
 			itemName = "不思議な水差し",
@@ -446,7 +443,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(16, new ItemSettingBase
+		itemSetting.Add(16, new ItemSettingBase
 		{
 			itemNumber = 16,
 			itemName = "スペードの槍",
@@ -458,7 +455,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(17, new ItemSettingBase
+		itemSetting.Add(17, new ItemSettingBase
 		{
 			itemNumber = 17,
 			itemName = "巨大時計の長針",
@@ -470,7 +467,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(18, new ItemSettingBase
+		itemSetting.Add(18, new ItemSettingBase
 		{
 			itemNumber = 18,
 			itemName = "ナイフとフォーク",
@@ -482,7 +479,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(19, new ItemSettingBase
+		itemSetting.Add(19, new ItemSettingBase
 		{
 			itemNumber = 19,
 			itemName = "悲しい懐中時計",
@@ -494,7 +491,7 @@ public class ItemSetting : MonoBehaviour
 			synthesisNumber = -1,
 			completionNumber = -1
 		});
-		dictionary.Add(20, new ItemSettingBase
+		itemSetting.Add(20, new ItemSettingBase
 		{
 			itemNumber = 20,
 			itemName = "ガラスのゼンマイ",
@@ -508,7 +505,6 @@ public class ItemSetting : MonoBehaviour
 		});
 		// The Japanese table also supplies the image keys for overseas play, so an item added here
 		// without a matching overseas entry throws in the overseas branch.
-		itemSetting = dictionary;
 	}
 
 	/// <summary>
