@@ -14,12 +14,12 @@ public class UserData : MonoBehaviour
     /// </summary>
     public static bool GetFlag(string progress)
     {
-        return GetBool(string.Empty + progress, false);
+        return GetBool(progress, false);
     }
 
     public static void SetFlag(string progress, bool flag = true)
     {
-        SetBool(string.Empty + progress, flag);
+        SetBool(progress, flag);
     }
 
     //intを取得
