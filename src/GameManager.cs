@@ -397,7 +397,7 @@ public class GameManager : LayoutController
         notShowPopup = false;
 
         //アイテムMAXチェック
-        if (UserData.GetInt("ItemCount") == 6)
+        if (UserData.GetInt("ItemCount") == maxItemCount)
         {
             UserData.SetFlag("ItemMax", true);
         }
