@@ -109,8 +109,7 @@ public class HintManager : LayoutController
         DeleteList();
 
         //リストをHintSettingから取得
-        Dictionary<int, HintSettingBase> Hint = new Dictionary<int, HintSettingBase>();
-        Hint = hintSetting.GetHintDataList(page);
+        Dictionary<int, HintSettingBase> Hint = hintSetting.GetHintDataList(page);
 
         //リストベース
         GameObject baseObj = GO["ListBase"];
@@ -141,7 +140,7 @@ public class HintManager : LayoutController
             GameObject eventObj = baseHint.transform.Find("ListName").gameObject;
 
             EventTrigger trigger = eventObj.AddComponent<EventTrigger>();
-            trigger.triggers = new System.Collections.Generic.List<EventTrigger.Entry>();
+            trigger.triggers = new List<EventTrigger.Entry>();
 
             EventTrigger.Entry entry1 = new EventTrigger.Entry();
             entry1.eventID = EventTriggerType.PointerClick;//←EventTriggerTypeをいじるだけ。
@@ -175,7 +174,6 @@ public class HintManager : LayoutController
     private void DeleteList()
     {
         Transform tra = GO["ListParent"].transform;
-        int count = tra.childCount;
         foreach (Transform child in tra)
         {
             Destroy(child.gameObject);
@@ -188,7 +186,7 @@ public class HintManager : LayoutController
         GO["FirstName"].GetComponent<TextMeshProUGUI>().text = hintData.hintTitle;
         GO["FirstText"].GetComponent<TextMeshProUGUI>().text = hintData.hintDetail;
         string eventName = "FirstHint";
-        System.Collections.Generic.Dictionary<string, System.Object> parameters = new System.Collections.Generic.Dictionary<string, System.Object>();
+        Dictionary<string, object> parameters = new Dictionary<string, object>();
         parameters.Add("hintTitle", showHintNumber);
         Analytics.CustomEvent(eventName, parameters);
     }
@@ -199,7 +197,7 @@ public class HintManager : LayoutController
         GO["LastName"].GetComponent<TextMeshProUGUI>().text = hintData.hintTitle;
         GO["LastText"].GetComponent<TextMeshProUGUI>().text = hintData.hintMoreDetail;
         string eventName = "LastHint";
-        System.Collections.Generic.Dictionary<string, System.Object> parameters = new System.Collections.Generic.Dictionary<string, System.Object>();
+        Dictionary<string, object> parameters = new Dictionary<string, object>();
         parameters.Add("hintTitle", showHintNumber);
         Analytics.CustomEvent(eventName, parameters);
     }
