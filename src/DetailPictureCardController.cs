@@ -15,7 +15,7 @@ public class DetailPictureCardController : LayoutController {
 	/// </summary>
 	private int[] answer = new int[5];
 	/// <summary>
-	/// Slot i holds the press position of button i: button 1 pressed first, then 4, 3, 2.
+	/// Slot i holds the press position of button i: button 4 pressed first, then 2, 1, 3.
 	/// </summary>
 	private int[] correctAnswer = new int[]{0,3,2,4,1};
 
