@@ -22,13 +22,13 @@ public class Initializer : MonoBehaviour {
 		language = Application.systemLanguage.ToString();
 		isInitialized = true;
 
-		GameObject AdController = new GameObject ("AdController");
-		AdController.AddComponent<AdController> ();
-		DontDestroyOnLoad (AdController);
+		GameObject adController = new GameObject ("AdController");
+		adController.AddComponent<AdController> ();
+		DontDestroyOnLoad (adController);
 
-		GameObject VideoScript = new GameObject("VideoScript");
-		VideoScript.AddComponent<VideoScript>();
-		DontDestroyOnLoad (VideoScript);
+		GameObject videoScript = new GameObject("VideoScript");
+		videoScript.AddComponent<VideoScript>();
+		DontDestroyOnLoad (videoScript);
 
 		GameObject blackFadeIn = Instantiate (Resources.Load ("Prefabs/BlackOut")) as GameObject;
 		DontDestroyOnLoad (blackFadeIn);
