@@ -37,8 +37,8 @@ public class ReviewController : LayoutController
     /// this runs, and each named child must exist in popupGO.
     /// </summary>
     private void SetImageOverseas(){
-        var Image = popupGO["Image"].GetComponent<Image>();
-        Image.sprite = atlasSprite.GetSprite("ReviewImage");
+        var image = popupGO["Image"].GetComponent<Image>();
+        image.sprite = atlasSprite.GetSprite("ReviewImage");
         var buttonReview = popupGO["ButtonReview"].GetComponent<Image>();
         buttonReview.sprite = atlasSprite.GetSprite("ButtonEvaluation");
         var buttonLater = popupGO["ButtonLater"].GetComponent<Image>();

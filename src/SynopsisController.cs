@@ -43,10 +43,10 @@ public class SynopsisController : LayoutController
     }
 
     private void SetImageOverseas(){
-        var Image = popupGO["Image"].GetComponent<Image>();
-        Image.sprite = atlasSprite.GetSprite("PreviousImage");
+        var image = popupGO["Image"].GetComponent<Image>();
+        image.sprite = atlasSprite.GetSprite("PreviousImage");
         // Resizes the Image to the new sprite's pixel size, so the rect matches the overseas
         // sprite rather than the layout's size.
-        Image.SetNativeSize();
+        image.SetNativeSize();
     }
 }
